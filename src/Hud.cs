@@ -81,11 +81,17 @@ else // add pillarbox
 
         if (Input.GetKeyDown(KeyCode.E))
         {
-          // E only starts an interaction with more than one spoon and an interactable in range. A
-          // non-positive cost is charged once, here.
-          if(currentNumSpoons >1 && interactionScript != null)
+          // E moves a talk on to its next line. Otherwise it only starts an interaction, from its
+          // first line, with more than one spoon and an interactable in range. A non-positive cost
+          // is charged once, here.
+          if(interacting)
+          {
+            dialogueIndex++;
+          }
+          else if(currentNumSpoons >1 && interactionScript != null)
           {
             interacting = true;
+            dialogueIndex = 0;
             timer = 0f;
             if(interactionScript.cost <= 0)
             {
@@ -164,7 +170,10 @@ else // add pillarbox
               interacting = false;
             }
           }
-          GUI.Box(new Rect(0.5f*x,7f*y,8f*x,2*y), interactionScript.dialogue[dialogueIndex]);
+          else
+          {
+            GUI.Box(new Rect(0.5f*x,7f*y,8f*x,2*y), interactionScript.dialogue[dialogueIndex]);
+          }
         }
     }
 }

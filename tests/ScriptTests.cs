@@ -172,4 +172,24 @@ public class ScriptTests
         Frame(hud);
         Assert.Equal(6, hud.currentNumSpoons);
     }
+
+    [Fact]
+    public void EWalksTheDialogueToItsEndAndStartsAgain()
+    {
+        var hud = Hud();
+        Enter(Interactable(-3, "Hi", "Bye"), player);
+        Input.keysDown.Add(KeyCode.E);
+        Frame(hud);
+        Assert.EndsWith("Bye\n", Frame(hud));
+        foreach (var spoons in new[] { 10, 7, 4, 1 })
+        {
+            Assert.Equal(spoons, hud.currentNumSpoons);
+            Assert.DoesNotContain("GUI.Box (106.5", Frame(hud));
+            Input.keysDown.Clear();
+        }
+        Assert.False(hud.interacting);
+        hud.currentNumSpoons = 13;
+        Input.keysDown.Add(KeyCode.E);
+        Assert.EndsWith("Hi\n", Frame(hud));
+    }
 }
