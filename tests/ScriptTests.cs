@@ -133,12 +133,12 @@ public class ScriptTests
     public void HudDrawsEmptyThenFullSpoonsAndThePortrait()
     {
         var hud = Hud();
-        var lines = Frame(hud).Split('\n');
-        Assert.Contains("portrait5", lines[2]);
-        Assert.Equal(13, lines.Count(l => l.EndsWith("empty")));
-        Assert.Equal(13, lines.Skip(16).Count(l => l.EndsWith("full")));
+        Assert.Contains("portrait5", Frame(hud).Split('\n')[2]);
         hud.currentNumSpoons = 1;
-        Assert.Contains("portrait0", Frame(hud).Split('\n')[2]);
+        var lines = Frame(hud).Split('\n');
+        Assert.Contains("portrait0", lines[2]);
+        Assert.Equal(13, lines.Take(16).Count(l => l.EndsWith("empty")));
+        Assert.Single(lines.Skip(16), l => l.EndsWith("full"));
     }
 
     [Fact]
