@@ -88,6 +88,10 @@ class Program
                     trigger.SendMessage(message, player.GetComponent<Collider>());
                     player.SendMessage(message, trigger.GetComponent<Collider>());
                 }
+                if (near)
+                {
+                    trigger.SendMessage("OnTriggerStay", player.GetComponent<Collider>());
+                }
             }
             scene.ForEach(o => o.SendMessage("Update"));
             scene.ForEach(o => o.SendMessage("OnGUI"));

@@ -35,11 +35,11 @@ public class HouseInteract : MonoBehaviour
 
     }
 
-    void OnTriggerEnter(Collider other)
+    void OnTriggerStay(Collider other)
     {
         if(other.gameObject.tag == "Player")
         {
-        // The Movement script is taken from the player collider on entry.
+        // The Movement script is taken from the player collider while it is inside.
         moveScript = other.gameObject.GetComponent<Movement>();
         if(Input.GetKeyDown(KeyCode.E))
         {

@@ -100,6 +100,17 @@ else // add pillarbox
           }
         }
 
+        // A positive cost restores one spoon per second, up to 13, while interacting.
+        if(interacting && currentNumSpoons < 13 && thisCost > 0)
+        {
+          timer += Time.deltaTime;
+          if(timer > 1.0f)
+          {
+            currentNumSpoons += 1;
+            timer = 0;
+          }
+        }
+
         // Keeps currentNumSpoons within 1..numSpoons after the changes above.
         if(currentNumSpoons < 1)
         {
@@ -133,24 +144,12 @@ else // add pillarbox
 
         if(interacting)
         {
-          // A positive cost restores one spoon per second, up to 13, while interacting.
-          if(currentNumSpoons < 13 && thisCost > 0)
-          {
-            timer += Time.deltaTime;
-            if(timer > 1.0f)
-            {
-              currentNumSpoons += 1;
-              timer = 0;
-            }
-          }
-
-
-          GUI.DrawTexture(new Rect(Screen.width - 3*x,3*y,2.5f*x,4*y), profile[charIndex]);
-
           if(interactionScript.interactionBackground != null)
           {
-            GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.width), interactionScript.interactionBackground);
+            GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height), interactionScript.interactionBackground);
           }
+
+          GUI.DrawTexture(new Rect(Screen.width - 3*x,3*y,2.5f*x,4*y), profile[charIndex]);
 
           if(interactionScript.interactionChar != null)
           {

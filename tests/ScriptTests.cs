@@ -114,7 +114,7 @@ public class ScriptTests
         house.gameObject.SendMessage("Update");
         Assert.Equal(3, player.speed);
         Input.keysDown.Add(KeyCode.E);
-        Enter(house, player);
+        Enter(house, player, "OnTriggerStay");
         house.gameObject.SendMessage("Update");
         Assert.Equal(0, player.speed);
     }
@@ -146,13 +146,14 @@ public class ScriptTests
     {
         var hud = Hud();
         var friend = Interactable(-3, "Hi", "Bye");
+        friend.interactionBackground = new Texture2D { name = "back" };
         Enter(friend, player);
         hud.currentNumSpoons = 1;
         Input.keysDown.Add(KeyCode.E);
         Frame(hud);
         Assert.False(hud.interacting);
         hud.currentNumSpoons = 13;
-        Assert.EndsWith("Hi\n", Frame(hud));
+        Assert.Matches(" 1080\\) back\n.+portrait5\n.+Hi\n$", Frame(hud));
         Assert.Equal(10, hud.currentNumSpoons);
 
         Enter(friend, player, "OnTriggerExit");
@@ -167,6 +168,7 @@ public class ScriptTests
         hud.interacting = false;
         hud.currentNumSpoons = 5;
         Frame(hud);
+        hud.gameObject.SendMessage("OnGUI");
         Input.keysDown.Clear();
         Assert.Equal(5, hud.currentNumSpoons);
         Frame(hud);

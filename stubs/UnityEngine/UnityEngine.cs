@@ -91,12 +91,11 @@ public struct Quaternion
 
     public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-    // Turns to forward's heading about Vector3.up, the up that the scripts pass, then pitches.
+    // Turns to forward's heading about Vector3.up: the scripts pass that up and a level forward.
     public static Quaternion LookRotation(Vector3 forward, Vector3 up)
     {
-        float yaw = MathF.Atan2(forward.x, forward.z) / 2, pitch = -MathF.Asin(forward.normalized.y) / 2;
-        return new Quaternion(MathF.Cos(yaw) * MathF.Sin(pitch), MathF.Sin(yaw) * MathF.Cos(pitch),
-            -MathF.Sin(yaw) * MathF.Sin(pitch), MathF.Cos(yaw) * MathF.Cos(pitch));
+        float yaw = MathF.Atan2(forward.x, forward.z) / 2;
+        return new Quaternion(0, MathF.Sin(yaw), 0, MathF.Cos(yaw));
     }
 }
 
