@@ -76,7 +76,7 @@ else // add pillarbox
 
         // Integer halving: 13 spoons gives 5, 2 or 3 give 0, and 1 gives -1, which is clamped to
         // 0. Both portrait and profile need six entries.
-        charIndex = (int)Mathf.Floor(currentNumSpoons/2 - 1);
+        charIndex = currentNumSpoons/2 - 1;
         charIndex = Mathf.Clamp(charIndex, 0, 5);
 
         if (Input.GetKeyDown(KeyCode.E))

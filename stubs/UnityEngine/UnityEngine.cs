@@ -123,7 +123,6 @@ public static class Time { public static float deltaTime; }
 
 public static class Mathf
 {
-    public static float Floor(float f) { return MathF.Floor(f); }
     public static int Clamp(int value, int min, int max) { return Math.Clamp(value, min, max); }
 }
 
